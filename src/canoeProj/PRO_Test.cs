@@ -22,7 +22,7 @@ namespace CanoePro
         {
 
             mAbsoluteConfigPath = mRelativeConfigPath;
-            mCANoeApp = (CANoe.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("7F31DEB1-5BCC-11D3-8562-00105A3E017B")));
+            mCANoeApp = new CANoe.Application();
 
             //get measurement
             mCANoeMeasurement = (Measurement)mCANoeApp.Measurement;

@@ -25,8 +25,8 @@ namespace CanoePro
                 udpcRecv.Client.ReceiveBufferSize = 1024;
 
                 thrRecv = new Thread(new ThreadStart(ReceiveMessage));
-                thrRecv.Start();
                 IsUdpcRecvStart = true;
+                thrRecv.Start();
 
             }
 

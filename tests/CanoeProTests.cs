@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CanoePro
+{
+    // The jobs share port 9000 and UDPreceive's static state: xunit runs one class's tests one after another.
+    public class CanoeProTests
+    {
+        private readonly StringWriter output = new StringWriter();
+        private readonly StringWriter errors = new StringWriter();
+        private readonly canoe_start canoe = new canoe_start();
+
+        public CanoeProTests()
+        {
+            Console.SetOut(output);
+            Console.SetError(errors);
+            UDPreceive.sendflag = false;
+            canoe.CanoePro_Open();
+        }
+
+        private static void Send(string datagram)
+        {
+            using (UdpClient client = new UdpClient())
+            {
+                client.Send(Encoding.ASCII.GetBytes(datagram), datagram.Length, "127.0.0.1", 9000);
+            }
+        }
+
+        private void AssertWaitEnds(Task state, string verdict)
+        {
+            Assert.True(state.Wait(TimeSpan.FromSeconds(10)), "CanoePro_state still waits");
+            Assert.Equal(verdict, output.ToString());
+            Assert.False(UDPreceive.IsUdpcRecvStart);
+        }
+
+        [Fact]
+        public void PassVerdictIsPrintedThriceAfterOtherDatagramsAreIgnored()
+        {
+            Send("PA");
+            Send("HELLO");
+            Send("PASS");
+            string pass = "PASS;CAN Communication is OK";
+            AssertWaitEnds(Task.Run(canoe.CanoePro_state), pass + pass + pass);
+        }
+    }
+}
