@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -45,6 +46,24 @@ namespace CanoePro
             Send("PASS");
             string pass = "PASS;CAN Communication is OK";
             AssertWaitEnds(Task.Run(canoe.CanoePro_state), pass + pass + pass);
+        }
+
+        [Fact]
+        public void FailVerdictIsPrinted()
+        {
+            Send("FAIL");
+            AssertWaitEnds(Task.Run(canoe.CanoePro_state), "FAIL;CAN Communication is Fail");
+        }
+
+        [Fact]
+        public void CanoeIsToldToQuitWhenMeasurementStopsBeforeVerdict()
+        {
+            canoe.mCANoeMeasurement.Stop();
+            Task state = Task.Run(canoe.CanoePro_state);
+            // Console.Error is errors, synchronized on itself: read it under that lock
+            Assert.True(SpinWait.SpinUntil(() => { lock (Console.Error) { return errors.ToString().Contains("CANoe: quit"); } }, 10000));
+            Send("FAIL");
+            AssertWaitEnds(state, "FAIL;CAN Communication is Fail");
         }
     }
 }
