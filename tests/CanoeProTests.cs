@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -59,11 +59,8 @@ namespace CanoePro
         public void CanoeIsToldToQuitWhenMeasurementStopsBeforeVerdict()
         {
             canoe.mCANoeMeasurement.Stop();
-            Task state = Task.Run(canoe.CanoePro_state);
-            // Console.Error is errors, synchronized on itself: read it under that lock
-            Assert.True(SpinWait.SpinUntil(() => { lock (Console.Error) { return errors.ToString().Contains("CANoe: quit"); } }, 10000));
-            Send("FAIL");
-            AssertWaitEnds(state, "FAIL;CAN Communication is Fail");
+            AssertWaitEnds(Task.Run(canoe.CanoePro_state), "");
+            Assert.Single(Regex.Matches(errors.ToString(), "CANoe: quit"));
         }
     }
 }

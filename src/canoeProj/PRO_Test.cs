@@ -62,6 +62,7 @@ namespace CanoePro
                 if (!mCANoeMeasurement.Running)
                 {
                     mCANoeApp.Quit();
+                    break;
                 }
             } while (UDPreceive.sendflag == false);
 
