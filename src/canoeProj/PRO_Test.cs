@@ -25,7 +25,7 @@ namespace CanoePro
             mCANoeApp = new CANoe.Application();
 
             //get measurement
-            mCANoeMeasurement = (Measurement)mCANoeApp.Measurement;
+            mCANoeMeasurement = mCANoeApp.Measurement;
 
             //stop is exist
             if (mCANoeMeasurement.Running)
@@ -36,10 +36,10 @@ namespace CanoePro
             if (!(mCANoeApp is null))
             {
                 //open configuration
-                ((CANoe.IApplication10)mCANoeApp).Open(mAbsoluteConfigPath, true, true);
+                mCANoeApp.Open(mAbsoluteConfigPath, true, true);
 
                 //whether open successfully or not.
-                 if (((CANoe.OpenConfigurationResult)((dynamic)mCANoeApp.Configuration).OpenConfigurationResult).result == 0)
+                 if (mCANoeApp.Configuration.OpenConfigurationResult.result == 0)
                 {
                     mCANoeMeasurement.Start();
                

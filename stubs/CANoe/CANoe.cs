@@ -5,12 +5,7 @@ using System;
 
 namespace CANoe
 {
-    public interface IApplication10
-    {
-        void Open(string path, bool autoSave, bool promptUser);
-    }
-
-    public class Application : IApplication10
+    public class Application
     {
         public Measurement Measurement { get; } = new Measurement();
         public Configuration Configuration { get; } = new Configuration();
