@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CanoePro
 {
-    // The jobs share port 9000 and UDPreceive's static state: xunit runs one class's tests one after another.
+    // The tests share port 9000 and UDPreceive's static state: xunit runs one class's tests one after another.
     public class CanoeProTests
     {
         private readonly StringWriter output = new StringWriter();
